@@ -43,6 +43,7 @@ public class Player : MonoBehaviour
 
 	void SetTailColorParticle ()
 	{
+		tailParticleSystem.startColor = tailParticleColors [PlayerPrefs.GetInt ("CurrentPlayer", 0)];
 	}
 
 	void Update ()

@@ -136,7 +136,7 @@ namespace UnityEngine
 		static void Physics ()
 		{
 			List<Collider2D> colliders = new List<Collider2D> ();
-			foreach (GameObject g in objects.ToArray ()) {
+			foreach (GameObject g in objects) {
 				if (!g.activeInHierarchy)
 					continue;
 				Rigidbody2D body = g.GetComponent<Rigidbody2D> ();

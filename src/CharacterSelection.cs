@@ -35,12 +35,16 @@ public class CharacterSelection : MonoBehaviour
 	void OnEnable ()
 	{
 		GetTheArray ();
-		// Subscribed on every enable with no matching removal, so each reopen adds another
-		// handler.
+		// Removed again in OnDisable, so each open holds one handler.
 		_CenterOnChildObj.onCenter += OnCenteredObj;
 		starLabel.text = PlayerPrefs.GetInt ("Stars", 0).ToString () + "/100";
 		// Delayed a frame-ish so the grid has laid out before centring on the selected character.
 		Invoke ("setCenterObj", 0.01f);
+	}
+
+	void OnDisable ()
+	{
+		_CenterOnChildObj.onCenter -= OnCenteredObj;
 	}
 
 	void setCenterObj ()

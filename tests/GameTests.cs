@@ -106,6 +106,8 @@ public class GameTests
 		Assert.Equal (2, PlayerPrefs.GetInt ("CurrentPlayer"));
 		Assert.Equal ("character2", selection.menuCharacterImage.mainTexture.name);
 		Assert.Equal ("character2", selection.player.sprite.texture.name);
+		Run ("press CharacterSelection EnableObject");
+		Assert.Single (selection._CenterOnChildObj.onCenter.GetInvocationList ());
 	}
 
 	[Fact]

@@ -101,6 +101,8 @@ namespace UnityEngine
 		public void SetActive (bool value)
 		{
 			bool wasActive = activeInHierarchy;
+			if (wasActive && !value)
+				PlayerLoop.Enable (this, "OnDisable");
 			active = value;
 			if (!wasActive && activeInHierarchy)
 				PlayerLoop.Enable (this);

@@ -87,15 +87,19 @@ namespace UnityEngine
 			return true;
 		}
 
-		internal static void Enable (GameObject g)
+		/// <summary>
+		/// Sends OnEnable, or the message given, to the enabled behaviours of an object and its
+		/// active children.
+		/// </summary>
+		internal static void Enable (GameObject g, string message = "OnEnable")
 		{
 			if (!g.activeSelf)
 				return;
 			foreach (Component component in g.components.ToArray ())
 				if (component is MonoBehaviour b && b.enabled)
-					Send (b, "OnEnable", null);
+					Send (b, message, null);
 			foreach (Transform child in g.transform.children.ToArray ())
-				Enable (child.gameObject);
+				Enable (child.gameObject, message);
 		}
 
 		/// <summary>

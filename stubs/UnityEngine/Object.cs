@@ -102,10 +102,10 @@ namespace UnityEngine
 		{
 			bool wasActive = activeInHierarchy;
 			if (wasActive && !value)
-				PlayerLoop.Enable (this, "OnDisable");
+				PlayerLoop.Broadcast (this, "OnDisable");
 			active = value;
 			if (!wasActive && activeInHierarchy)
-				PlayerLoop.Enable (this);
+				PlayerLoop.Broadcast (this, "OnEnable");
 		}
 
 		public T AddComponent<T> () where T : Component, new ()

@@ -88,10 +88,10 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Sends OnEnable, or the message given, to the enabled behaviours of an object and its
+		/// Sends the message (OnEnable or OnDisable) to the enabled behaviours of an object and its
 		/// active children.
 		/// </summary>
-		internal static void Enable (GameObject g, string message = "OnEnable")
+		internal static void Broadcast (GameObject g, string message)
 		{
 			if (!g.activeSelf)
 				return;
@@ -99,7 +99,7 @@ namespace UnityEngine
 				if (component is MonoBehaviour b && b.enabled)
 					Send (b, message, null);
 			foreach (Transform child in g.transform.children.ToArray ())
-				Enable (child.gameObject, message);
+				Broadcast (child.gameObject, message);
 		}
 
 		/// <summary>

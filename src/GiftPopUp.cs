@@ -46,7 +46,7 @@ public class GiftPopUp : MonoBehaviour
 			return;
 		
 		originalCase = _case;
-		SetTweenScale (_tweenScale, Vector3.zero, new Vector3 (1f, 1f, 1f), 0.3f);
+		SetTweenScale (_tweenScale, Vector3.zero, Vector3.one, 0.3f);
 		pointLabel.gameObject.SetActive (false);
 		gameObject.SetActive (true);
 		AudioManager.instance.PlayGiftPopUpEnableSound ();
@@ -71,7 +71,7 @@ public class GiftPopUp : MonoBehaviour
 
 	public void DisableObject ()
 	{
-		SetTweenScale (_tweenScale, new Vector3 (1f, 1f, 1f), Vector3.zero, 0.3f);
+		SetTweenScale (_tweenScale, Vector3.one, Vector3.zero, 0.3f);
 		Menu.instance.UpdateStarLabel ();
 		// Deactivated 0.1s into the 0.3s shrink tween.
 		Invoke ("SwitchOffObject", 0.1f);

@@ -36,7 +36,7 @@ public class UICenterOnChild : MonoBehaviour
 public class TweenScale : MonoBehaviour
 {
 	public Vector3 from;
-	public Vector3 to = new Vector3 (1f, 1f, 1f);
+	public Vector3 to = Vector3.one;
 	public float duration = 1f;
 	public float tweenFactor;
 

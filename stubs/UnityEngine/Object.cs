@@ -154,7 +154,7 @@ namespace UnityEngine
 
 		public Vector3 localPosition;
 		public Vector3 localEulerAngles;
-		public Vector3 localScale = new Vector3 (1f, 1f, 1f);
+		public Vector3 localScale = Vector3.one;
 
 		public Vector3 position {
 			get { return _parent is null ? localPosition : _parent.position + localPosition; }

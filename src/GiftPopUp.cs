@@ -95,7 +95,7 @@ public class GiftPopUp : MonoBehaviour
 			pointLabel.gameObject.SetActive (true);
 			HUD_manager._instance.UpdateStarLabel ();
 		} else if (originalCase == 1) {
-			characterObject.GetComponent<UITexture> ().mainTexture = (Texture2D)CharacterSelection.instance.GetCharacter ();
+			characterObject.GetComponent<UITexture> ().mainTexture = CharacterSelection.instance.GetCharacter ();
 			giftObject.SetActive (false);
 			characterObject.SetActive (true);
 		}

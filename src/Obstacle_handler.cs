@@ -76,12 +76,10 @@ public class Obstacle_handler : MonoBehaviour
 	/// </summary>
 	Vector2 getposition ()
 	{
-		float _dist = 0;
 		Vector2 temppos;
 		do {
 			temppos = waypointsList [Random.Range (0, waypointsList.Count)];
-			_dist = Vector2.Distance (temppos, prevPos);
-		} while (_dist < 2f);
+		} while (Vector2.Distance (temppos, prevPos) < 2f);
 
 		prevPos = temppos;
 		return temppos;

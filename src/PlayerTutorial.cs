@@ -167,8 +167,7 @@ public class PlayerTutorial : MonoBehaviour
 
 	void Check_Level_Complete ()
 	{
-		bool _levelComplete = HUD_manager._instance.Check_OpenDoor ();
-		if (_levelComplete)
+		if (HUD_manager._instance.Check_OpenDoor ())
 			Obstacle_handler._instance.GenerateDoor ();
 		else
 			Obstacle_handler._instance.GenerateObstacle ();

@@ -96,16 +96,16 @@ public class Obstacle_handler : MonoBehaviour
 	public void GenerateReverse ()
 	{
 		Vector2 temppos = getposition ();
-		GameObject _star = Instantiate (ReverseObj);
-		_star.transform.position = new Vector3 (temppos.x, temppos.y, 0);
-		_star.transform.parent = transform;
+		GameObject _reverse = Instantiate (ReverseObj);
+		_reverse.transform.position = new Vector3 (temppos.x, temppos.y, 0);
+		_reverse.transform.parent = transform;
 	}
 
 	public void GenerateDoor ()
 	{
 		Vector2 temppos = getposition ();
-		GameObject _star = Instantiate (DoorObj);
-		_star.transform.position = new Vector3 (temppos.x, temppos.y, 0);
-		_star.transform.parent = transform;
+		GameObject _door = Instantiate (DoorObj);
+		_door.transform.position = new Vector3 (temppos.x, temppos.y, 0);
+		_door.transform.parent = transform;
 	}
 }

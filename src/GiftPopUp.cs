@@ -15,7 +15,7 @@ public class GiftPopUp : MonoBehaviour
 	/// <summary>
 	/// Remembers the last pop-up kind shown: 0 stars gift, 1 character gift, 2 video offer.
 	/// </summary>
-	int originalCase = 2;
+	int lastCase = 2;
 
 	void Start ()
 	{
@@ -31,13 +31,13 @@ public class GiftPopUp : MonoBehaviour
 	public void EnableObject (int _case)
 	{
 		if (_case != 1) {
-			if (originalCase == 2)
+			if (lastCase == 2)
 				_case = 0;
 			else if (_case == 0)
 				_case = 2;
 		} 
 
-		// Show nothing when no video is ready or no character is left to unlock; originalCase
+		// Show nothing when no video is ready or no character is left to unlock; lastCase
 		// stays unchanged then.
 		if (_case == 2 && AdNetwork.instance && !AdNetwork.instance.isVideoAdAvailable ())
 			return;
@@ -45,7 +45,7 @@ public class GiftPopUp : MonoBehaviour
 		if (_case == 1 && CharacterSelection.instance.ReturnLockedCharactersCount () == 0)
 			return;
 		
-		originalCase = _case;
+		lastCase = _case;
 		SetTweenScale (_tweenScale, Vector3.zero, Vector3.one, 0.3f);
 		pointLabel.gameObject.SetActive (false);
 		gameObject.SetActive (true);
@@ -88,13 +88,13 @@ public class GiftPopUp : MonoBehaviour
 	/// </summary>
 	public void GiftButton ()
 	{
-		if (originalCase == 0) {
+		if (lastCase == 0) {
 			PlayerPrefs.SetInt ("Stars", PlayerPrefs.GetInt ("Stars", 0) + 20);
 			pointLabel.text = "+20";
 			giftObject.SetActive (false);
 			pointLabel.gameObject.SetActive (true);
 			HUD_manager._instance.UpdateStarLabel ();
-		} else if (originalCase == 1) {
+		} else if (lastCase == 1) {
 			characterObject.GetComponent<UITexture> ().mainTexture = CharacterSelection.instance.GetCharacter ();
 			giftObject.SetActive (false);
 			characterObject.SetActive (true);
@@ -122,13 +122,13 @@ public class GiftPopUp : MonoBehaviour
 		Invoke ("BackButton", 1f);
 	}
 
-	void SetTweenScale (TweenScale _tweenPos, Vector3 _from, Vector3 _to, float _duration)
+	void SetTweenScale (TweenScale _tween, Vector3 _from, Vector3 _to, float _duration)
 	{
-		_tweenPos.from = _from;
-		_tweenPos.to = _to;
-		_tweenPos.duration = _duration;
-		_tweenPos.tweenFactor = 0f;
-		_tweenPos.enabled = true;
+		_tween.from = _from;
+		_tween.to = _to;
+		_tween.duration = _duration;
+		_tween.tweenFactor = 0f;
+		_tween.enabled = true;
 	}
 
 	public void BackButton ()

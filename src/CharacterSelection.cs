@@ -106,19 +106,19 @@ public class CharacterSelection : MonoBehaviour
 	/// </summary>
 	public Texture2D GetCharacter ()
 	{
-		List<int> noObjectList = new List<int> ();
+		List<int> lockedCharacters = new List<int> ();
 		for (int i = 0; i < playerImages.Length; i++) {
 			if (PlayerPrefs.GetInt ("Character_" + i.ToString (), 0) == 0) {
-				noObjectList.Add (i);
+				lockedCharacters.Add (i);
 			}
 		}
-		if (noObjectList.Count > 0) {
-			int temp = noObjectList [Random.Range (0, noObjectList.Count)];
-			PlayerPrefs.SetInt ("Character_" + temp.ToString (), 1);
-			PlayerPrefs.SetInt ("CurrentPlayer", temp);
+		if (lockedCharacters.Count > 0) {
+			int character = lockedCharacters [Random.Range (0, lockedCharacters.Count)];
+			PlayerPrefs.SetInt ("Character_" + character.ToString (), 1);
+			PlayerPrefs.SetInt ("CurrentPlayer", character);
 			PlayerPrefs.SetInt ("Stars", PlayerPrefs.GetInt ("Stars", 0) - 100);
 			SetPlayerImages ();
-			return (Texture2D)playerImages [temp].mainTexture;
+			return (Texture2D)playerImages [character].mainTexture;
 		} else
 			return (Texture2D)playerImages [PlayerPrefs.GetInt ("CurrentPlayer", 0)].mainTexture;
 	}
